@@ -24,6 +24,11 @@ public class CarSpecs : MonoBehaviour {
 	public VehicleSelection vs;
 
 
+	void Awake()
+	{
+		carNumb = transform.GetSiblingIndex();
+	}
+
 	void OnEnable()
 	{
 		top.localScale = new Vector3(topValue,1,1);

@@ -464,7 +464,7 @@ public class VehicleSelection : MonoBehaviour
 		}
 		else if( color=="maroon")
 		{
-			bodyMat[ selectedCar ].color = new Color32( 128, 128, 128, 255 );
+			bodyMat[ selectedCar ].color = new Color32( 128, 0, 0, 255 );
 			PlayerPrefs.SetInt( "selectedColor", 6 );
 		}
 		else if( color=="grey")
