@@ -123,6 +123,15 @@ public static class GarageScene
 		return vs;
 	}
 
+	// Lets that much time pass, frame by frame.
+	public static void Wait( float seconds )
+	{
+		for( float waited = 0; waited < seconds; waited += FrameTime )
+		{
+			Engine.Frame( FrameTime );
+		}
+	}
+
 	static GameObject Make( string name, Transform parent, bool active = true )
 	{
 		GameObject made = new GameObject( name );

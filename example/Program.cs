@@ -44,10 +44,7 @@ public static class Program
 			}
 			else if( action == "wait" && hasNumber )
 			{
-				for( float waited = 0; waited < number; waited += GarageScene.FrameTime )
-				{
-					Engine.Frame( GarageScene.FrameTime );
-				}
+				GarageScene.Wait( number );
 			}
 			else if( method != null && method.GetParameters( ).Length == words.Length - 1 )
 			{

@@ -33,14 +33,6 @@ public class GarageTests
 		return output.ToString( ).Trim( );
 	}
 
-	static void Wait( float seconds )
-	{
-		for( float waited = 0; waited < seconds; waited += GarageScene.FrameTime )
-		{
-			Engine.Frame( GarageScene.FrameTime );
-		}
-	}
-
 	static bool Shown( Transform shown )
 	{
 		return shown.gameObject.activeInHierarchy;
@@ -238,13 +230,18 @@ public class GarageTests
 		Assert.Equal( 7999, PlayerPrefs.GetInt( "TotalEarning" ) );
 	}
 
-	// Upgrades
+	// Upgrades: the method, its PlayerPrefs' key and its row
+
+	public static readonly TheoryData<string, string, int> Upgrades = new TheoryData<string, string, int>
+	{
+		{ "EngineUpgrade", "Engine", 0 },
+		{ "NitroUpgrade", "Nitro", 1 },
+		{ "HandlingUpgrade", "Handle", 2 },
+		{ "SpeedUpgrade", "Speed", 3 },
+	};
 
 	[Theory]
-	[InlineData( "EngineUpgrade", "Engine", 0 )]
-	[InlineData( "NitroUpgrade", "Nitro", 1 )]
-	[InlineData( "HandlingUpgrade", "Handle", 2 )]
-	[InlineData( "SpeedUpgrade", "Speed", 3 )]
+	[MemberData( nameof( Upgrades ) )]
 	public void AnUpgradeChargesItsPriceAndRaisesTheLevel( string method, string key, int row )
 	{
 		Open( "TotalEarning=5000", "price" + key + "0=1500", "Lvl" + key + "0=3" );
@@ -257,10 +254,7 @@ public class GarageTests
 	}
 
 	[Theory]
-	[InlineData( "EngineUpgrade", "Engine", 0 )]
-	[InlineData( "NitroUpgrade", "Nitro", 1 )]
-	[InlineData( "HandlingUpgrade", "Handle", 2 )]
-	[InlineData( "SpeedUpgrade", "Speed", 3 )]
+	[MemberData( nameof( Upgrades ) )]
 	public void AnUpgradeIsRefusedWithoutTheMoneyAtLevelTenAndOnACarNotOwned( string method, string key, int row )
 	{
 		Open( "TotalEarning=1000", "price" + key + "0=1500", "Lvl" + key + "0=9" );
@@ -335,8 +329,8 @@ public class GarageTests
 		Assert.Contains( "ad: ShowInterstitial", Output( vs.G0 ) );
 		Assert.Equal( 3, PlayerPrefs.GetInt( "selectedcar" ) );
 		Assert.Equal( 3, PlayerPrefs.GetInt( "Vehicle" ) );
-		Assert.DoesNotContain( "load scene", Output( ( ) => Wait( 1.9f ) ) );
-		Assert.Contains( "load scene: Race", Output( ( ) => Wait( 0.1f ) ) );
+		Assert.DoesNotContain( "load scene", Output( ( ) => GarageScene.Wait( 1.9f ) ) );
+		Assert.Contains( "load scene: Race", Output( ( ) => GarageScene.Wait( 0.1f ) ) );
 		Assert.True( Shown( vs.loading ) );
 	}
 
@@ -351,7 +345,7 @@ public class GarageTests
 		vs.rightButton( );
 		vs.G0( );
 		Assert.True( Shown( vs.noMoneyDailog ) );
-		Assert.DoesNotContain( "load scene", Output( ( ) => Wait( 3 ) ) );
+		Assert.DoesNotContain( "load scene", Output( ( ) => GarageScene.Wait( 3 ) ) );
 		Assert.Equal( 0, PlayerPrefs.GetInt( "selectedcar" ) );
 	}
 
@@ -367,6 +361,6 @@ public class GarageTests
 	{
 		Open( );
 		Assert.Equal( "", Output( ( ) => Engine.Frame( GarageScene.FrameTime, KeyCode.Escape ) ) );
-		Assert.Equal( "load scene: Main", Output( ( ) => Wait( 2 ) ) );
+		Assert.Equal( "load scene: Main", Output( ( ) => GarageScene.Wait( 2 ) ) );
 	}
 }
