@@ -147,6 +147,9 @@ public class VehicleSelection : MonoBehaviour
 
 		diskFlag 		= true;
 		upgradeFlag		= true;
+		rimtexFlag		= true;
+		tyretexFlag		= true;
+		suspensionFlag	= true;
 					left.gameObject.SetActive( false );
 					right.gameObject.SetActive( false );
 					diskColorPanal.gameObject.SetActive( false );
@@ -182,6 +185,9 @@ public class VehicleSelection : MonoBehaviour
 		
 		bodyFlag 		= true;
 		upgradeFlag		= true;
+		rimtexFlag		= true;
+		tyretexFlag		= true;
+		suspensionFlag	= true;
 					left.gameObject.SetActive( false );
 					right.gameObject.SetActive( false );
 
@@ -521,32 +527,34 @@ public class VehicleSelection : MonoBehaviour
 	{
 		if( rim == "first" )
 		{
-			PlayerPrefs.SetInt("selectedColor", 0);
+			tireMat.SetColor("_ReflectColor", Color.red);
+			PlayerPrefs.SetInt("selectedDisk", 0);
 		}
 		else if( rim == "second" )
 		{
-			bodyMat[selectedCar].color = Color.blue;
-			PlayerPrefs.SetInt("selectedColor", 1);
+			tireMat.SetColor("_ReflectColor", Color.blue);
+			PlayerPrefs.SetInt("selectedDisk", 1);
 		}
 		else if( rim == "third" )
 		{
-			bodyMat[selectedCar].color = Color.green;
-			PlayerPrefs.SetInt("selectedColor", 2);
+			tireMat.SetColor("_ReflectColor", Color.green);
+			PlayerPrefs.SetInt("selectedDisk", 2);
 		}
 		else if( rim == "four" )
 		{
-			bodyMat[selectedCar].color = Color.yellow;
-			PlayerPrefs.SetInt("selectedColor", 3);
+			tireMat.SetColor("_ReflectColor", Color.yellow);
+			PlayerPrefs.SetInt("selectedDisk", 3);
 		}
 		
 		else if( rim == "five" )
 		{
-			bodyMat[selectedCar].color = new Color32(161, 63, 0, 255);
-			PlayerPrefs.SetInt("selectedColor", 4);
+			tireMat.SetColor("_ReflectColor", new Color32(161, 63, 0, 255));
+			PlayerPrefs.SetInt("selectedDisk", 4);
 		}
 		else if(rim == "default")
 		{
-			PlayerPrefs.SetInt("selectedColor", 5);
+			tireMat.SetColor("_ReflectColor", new Color32(0, 0, 0, 255));
+			PlayerPrefs.SetInt("selectedDisk", 5);
 		}
 	}
 	public void ChangeColorDisk(string color)
@@ -1227,10 +1235,10 @@ public class VehicleSelection : MonoBehaviour
 		PlayerPrefs.SetFloat( "f_size", F_WheelScale.value );
 		PlayerPrefs.SetFloat( "r_size", R_WheelScale.value );
 		
-		F_WheelScale.value = ( float )PlayerPrefs.GetInt( "f_size" );
-		R_WheelScale.value = ( float )PlayerPrefs.GetInt( "r_size" );
-		F_Suspension.value = ( float )PlayerPrefs.GetInt( "f_suspention" );
-		R_Suspension.value = ( float )PlayerPrefs.GetInt( "r_suspention" );
+		F_WheelScale.value = PlayerPrefs.GetFloat( "f_size" );
+		R_WheelScale.value = PlayerPrefs.GetFloat( "r_size" );
+		F_Suspension.value = PlayerPrefs.GetFloat( "f_suspention" );
+		R_Suspension.value = PlayerPrefs.GetFloat( "r_suspention" );
 	}
 
 	public void Set_Rear_Chamber()

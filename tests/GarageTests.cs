@@ -143,6 +143,17 @@ public class GarageTests
 			Assert.False( Shown( opened.glow ) );
 			Assert.True( Shown( vs.left ) && Shown( vs.right ) );
 		}
+		foreach( var reopened in panels.Skip( 3 ) )
+		{
+			foreach( var between in panels.Take( 2 ) )
+			{
+				reopened.click( );
+				between.click( );
+				Assert.EndsWith( "panel specs", Output( reopened.click ) );
+				Assert.True( Shown( reopened.panel ) );
+				reopened.click( );
+			}
+		}
 	}
 
 	// Paint, tyres and rims
@@ -162,12 +173,16 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void ChangeColorDiskPaintsTheRimsAndSavesTheColour( )
+	public void ChangeColorDiskAndChangeRimPaintTheRimsAndSaveTheColour( )
 	{
 		Open( );
 		vs.ChangeColorDisk( "orange" );
 		Assert.Equal( new Color32( 161, 63, 0, 255 ), vs.tireMat.GetColor( "_ReflectColor" ) );
 		Assert.Equal( 4, PlayerPrefs.GetInt( "selectedDisk" ) );
+		vs.ChangeRim( "second" );
+		Assert.Equal( Color.blue, vs.tireMat.GetColor( "_ReflectColor" ) );
+		Assert.Equal( 1, PlayerPrefs.GetInt( "selectedDisk" ) );
+		Assert.Equal( default( Color ), vs.bodyMat[ 0 ].color );
 	}
 
 	[Fact]
@@ -295,6 +310,9 @@ public class GarageTests
 		vs.F_Suspension.value = 0.8f;
 		vs.Customize( );
 		Assert.Equal( 0.2f, vs.F_Suspension.value );
+		vs.F_WheelScale.value = 1.3f;
+		vs.rightButton( );
+		Assert.Equal( 1.3f, vs.F_WheelScale.value );
 	}
 
 	[Theory]
