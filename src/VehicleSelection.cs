@@ -591,34 +591,34 @@ public class VehicleSelection : MonoBehaviour
 		}
 	}
 
-	public void changecolortyre(string num_)
+	public void changecolortyre(string tyre)
 	{
-		if(num_ == "one")
+		if(tyre == "one")
 		{
 			tireTEx.mainTexture = tyretexlist[0];
 			PlayerPrefs.SetInt("selectedtyre",0);
 		}
-		else if(num_ == "two")
+		else if(tyre == "two")
 		{
 			tireTEx.mainTexture = tyretexlist[1];
 			PlayerPrefs.SetInt("selectedtyre",1);
 		}
-		else if(num_ == "three")
+		else if(tyre == "three")
 		{
 			tireTEx.mainTexture = tyretexlist[2];
 			PlayerPrefs.SetInt("selectedtyre",2);
 		}
-		else if(num_ == "four")
+		else if(tyre == "four")
 		{
 			tireTEx.mainTexture = tyretexlist[3];
 			PlayerPrefs.SetInt("selectedtyre",3);
 		}
-		else if(num_ == "five")
+		else if(tyre == "five")
 		{
 			tireTEx.mainTexture = tyretexlist[4];
 			PlayerPrefs.SetInt("selectedtyre",4);
 		}
-		else if(num_ == "default")
+		else if(tyre == "default")
 		{
 			tireTEx.mainTexture = tyretexlist[5];
 			PlayerPrefs.SetInt("selectedtyre",5);
@@ -633,11 +633,11 @@ public class VehicleSelection : MonoBehaviour
 		}
 	}
 
-	public void changeRim_tyre(string num__)
+	public void changeRim_tyre(string rim)
 	{
 		
 		delau ();
-		if(num__ == "one")
+		if(rim == "one")
 		{
 			PlayerPrefs.SetInt("rim", 0);
 			print ("called");
@@ -647,7 +647,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "two")
+		else if(rim == "two")
 		{
 			PlayerPrefs.SetInt("rim", 1);
 			Rim_selector[] myscript = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -656,7 +656,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "three")
+		else if(rim == "three")
 		{
 			PlayerPrefs.SetInt("rim", 2);
 			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -665,7 +665,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "four")
+		else if(rim == "four")
 		{
 			PlayerPrefs.SetInt("rim", 3);
 			Rim_selector[] myscript = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -674,7 +674,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "five")
+		else if(rim == "five")
 		{
 			PlayerPrefs.SetInt("rim", 4);
 			Rim_selector[] myscript = FindObjectsOfType(typeof(Rim_selector)) as Rim_selector[];
@@ -683,7 +683,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "six")
+		else if(rim == "six")
 		{
 			PlayerPrefs.SetInt("rim", 5);
 			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -692,7 +692,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "seven")
+		else if(rim == "seven")
 		{
 			PlayerPrefs.SetInt("rim", 6);
 			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -701,7 +701,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "eight")
+		else if(rim == "eight")
 		{
 			PlayerPrefs.SetInt("rim", 7);
 			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -710,7 +710,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "nine")
+		else if(rim == "nine")
 		{
 			PlayerPrefs.SetInt("rim", 8);
 			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
@@ -719,7 +719,7 @@ public class VehicleSelection : MonoBehaviour
 				myscript[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
-		else if(num__ == "default")
+		else if(rim == "default")
 		{
 			
 			PlayerPrefs.SetInt("rim", 0);
