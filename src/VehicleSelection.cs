@@ -625,7 +625,7 @@ public class VehicleSelection : MonoBehaviour
 		}
 	}
 
-	void delau () 
+	void HideRims () 
 	{
 		for(int i=0; i<My_cars[ selectedCar ].AllWeals.Length  ; i++)
 		{
@@ -636,7 +636,7 @@ public class VehicleSelection : MonoBehaviour
 	public void changeRim_tyre(string rim)
 	{
 		
-		delau ();
+		HideRims ();
 		if(rim == "one")
 		{
 			PlayerPrefs.SetInt("rim", 0);
