@@ -641,82 +641,82 @@ public class VehicleSelection : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("rim", 0);
 			print ("called");
-			Rim_selector[] myscript = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length ; i++)
+			Rim_selector[] rimSelectors = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "two")
 		{
 			PlayerPrefs.SetInt("rim", 1);
-			Rim_selector[] myscript = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length ; i++)
+			Rim_selector[] rimSelectors = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "three")
 		{
 			PlayerPrefs.SetInt("rim", 2);
-			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length;i++)
+			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "four")
 		{
 			PlayerPrefs.SetInt("rim", 3);
-			Rim_selector[] myscript = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length;i++)
+			Rim_selector[] rimSelectors = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "five")
 		{
 			PlayerPrefs.SetInt("rim", 4);
-			Rim_selector[] myscript = FindObjectsOfType(typeof(Rim_selector)) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length;i++)
+			Rim_selector[] rimSelectors = FindObjectsOfType(typeof(Rim_selector)) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "six")
 		{
 			PlayerPrefs.SetInt("rim", 5);
-			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length;i++)
+			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "seven")
 		{
 			PlayerPrefs.SetInt("rim", 6);
-			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length ; i++)
+			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "eight")
 		{
 			PlayerPrefs.SetInt("rim", 7);
-			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length ; i++)
+			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "nine")
 		{
 			PlayerPrefs.SetInt("rim", 8);
-			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length ; i++)
+			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 		else if(rim == "default")
@@ -724,10 +724,10 @@ public class VehicleSelection : MonoBehaviour
 			
 			PlayerPrefs.SetInt("rim", 0);
 			print ("called");
-			Rim_selector[] myscript=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
-			for(int i=0 ; i < myscript.Length ; i++)
+			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
+			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				myscript[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
 			}
 		}
 	}
