@@ -99,8 +99,8 @@ public class VehicleSelection : MonoBehaviour
 		
 		F_Chamber.value = PlayerPrefs.GetFloat( "f_chamber" );
 		R_Chamber.value = PlayerPrefs.GetFloat( "r_chamber" );
-		F_Suspension.value = ( PlayerPrefs.GetFloat( "f_suspention" ) );
-		R_Suspension.value = ( PlayerPrefs.GetFloat( "r_suspention" ) );
+		F_Suspension.value = PlayerPrefs.GetFloat( "f_suspention" );
+		R_Suspension.value = PlayerPrefs.GetFloat( "r_suspention" );
 
 		if( ADManager.Instance )
 		{
