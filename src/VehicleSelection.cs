@@ -747,8 +747,6 @@ public class VehicleSelection : MonoBehaviour
 				ADManager.Instance.ShowBannerTopRight( );
 			}
 			StartCoroutine(LoadLevel());
-
-			PlayerPrefs.GetInt("car"+selectedCar);
 		}
 		else
 		{
@@ -837,7 +835,6 @@ public class VehicleSelection : MonoBehaviour
 					noMoneyDailog.gameObject.SetActive (true);
 				}
 			}
-			PlayerPrefs.GetInt("car");
 			print("car::"+PlayerPrefs.GetInt("car"+selectedCar));
 		}
 		PlayerPrefs.SetFloat( "f_chamber", F_Chamber.value );
