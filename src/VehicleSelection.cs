@@ -644,7 +644,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "two")
@@ -653,7 +653,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "three")
@@ -662,7 +662,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "four")
@@ -671,7 +671,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors = FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "five")
@@ -680,7 +680,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors = FindObjectsOfType(typeof(Rim_selector)) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "six")
@@ -689,7 +689,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length;i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "seven")
@@ -698,7 +698,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "eight")
@@ -707,7 +707,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "nine")
@@ -716,7 +716,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 		else if(rim == "default")
@@ -727,7 +727,7 @@ public class VehicleSelection : MonoBehaviour
 			Rim_selector[] rimSelectors=FindObjectsOfType( typeof( Rim_selector ) ) as Rim_selector[];
 			for(int i=0 ; i < rimSelectors.Length ; i++)
 			{
-				rimSelectors[i].GetComponent<Rim_selector>()	.updaterims();
+				rimSelectors[i].updaterims();
 			}
 		}
 	}
