@@ -84,14 +84,14 @@ public class GarageTests
 	public void BrowsingStopsAtBothEnds( )
 	{
 		Open( );
-		for( int i = 0; i < 8; i++ )
+		for( int i = 0; i < vs.cars.childCount; i++ )
 		{
 			vs.rightButton( );
 		}
 		Assert.True( Shown( vs.cars.GetChild( 7 ) ) );
 		Assert.Equal( "$28000", vs.price.text );
 		Assert.False( On( vs.right ) );
-		for( int i = 0; i < 8; i++ )
+		for( int i = 0; i < vs.cars.childCount; i++ )
 		{
 			vs.LeftButton( );
 		}
