@@ -53,7 +53,6 @@ public class VehicleSelection : MonoBehaviour
 	public GameObject loadingg;
 	public CarSettingother[] My_cars;
 	public Transform[] Cars;
-	private int num;
 
 
 	void OnEnable()
